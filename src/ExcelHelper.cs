@@ -22,7 +22,7 @@ namespace TelviLix
         /// NPOIWriter是否已进行Dispose  
         /// </summary>  
         private bool disposed;
-        private Workbook workbook = null;
+        private IWorkbook workbook = null;
         private FileStream fs = null;
         /// <summary>
         /// Only stores the path; each method below opens its own stream on it and stores that
@@ -42,7 +42,7 @@ namespace TelviLix
         /// <returns>DataTable</returns>  
         public DataTable ExcelToDataTable(string sheetName, bool isFirstRowColumn)
         {
-            Sheet sheet = null;
+            ISheet sheet = null;
             DataTable data = new DataTable();
             int startRow = 0;
             try
@@ -70,7 +70,7 @@ namespace TelviLix
                 {
                     // Row 0 sets the column count even when it is not used for names; a sheet
                     // without a row 0 throws here and the method returns null.
-                    Row firstRow = sheet.GetRow(0);
+                    IRow firstRow = sheet.GetRow(0);
                     int cellCount = firstRow.LastCellNum; //一行最后一个cell的编号 即总的列数  
 
                     int j = 0;
@@ -78,7 +78,7 @@ namespace TelviLix
                     {
                         for (int i = firstRow.FirstCellNum; i < cellCount; ++i)
                         {
-                            Cell cell = firstRow.GetCell(i);
+                            ICell cell = firstRow.GetCell(i);
                             if (cell != null)
                             {
                                 string cellValue = cell.ToString();
@@ -117,7 +117,7 @@ namespace TelviLix
                     
                     for (int i = startRow; i <= j; ++i)
                     {
-                        Row row = sheet.GetRow(i);
+                        IRow row = sheet.GetRow(i);
                         if (row == null) continue; //没有数据的行默认是null　　　　　　　  
 
                         cellCount = row.LastCellNum;
@@ -155,7 +155,7 @@ namespace TelviLix
         {
             int i = 0;
             int rowIndex = 0;
-            Sheet sheet = null;
+            ISheet sheet = null;
             // Opened before the try, so a failure to open the file reaches the caller instead of
             // returning -1.
             fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
@@ -175,7 +175,7 @@ namespace TelviLix
 
                 if (isColumnWritten == true) //写入DataTable的列名  
                 {
-                    Row row = sheet.CreateRow(0);
+                    IRow row = sheet.CreateRow(0);
                     for (int j = 0; j < data.Columns.Count; ++j)
                     {
                         row.CreateCell(j).SetCellValue(data.Columns[j].ColumnName);
@@ -188,7 +188,7 @@ namespace TelviLix
                 }
                 for (i = 0; i < data.Rows.Count; ++i)
                 {
-                    Row row = sheet.CreateRow(rowIndex);
+                    IRow row = sheet.CreateRow(rowIndex);
                     for (int j = 0; j < data.Columns.Count; ++j)
                     {
                         // Every value is written as text via ToString; DBNull becomes an empty
@@ -222,7 +222,7 @@ namespace TelviLix
         {
             int i = 0;
             int rowIndex = 0;
-            Sheet sheet = null;
+            ISheet sheet = null;
 
             try
             {
@@ -255,7 +255,7 @@ namespace TelviLix
                 {
                     if (isColumnWritten == true) //写入DataTable的列名  
                     {
-                        Row row = sheet.CreateRow(0);
+                        IRow row = sheet.CreateRow(0);
                         for (int j = 0; j < data.Columns.Count; ++j)
                         {
                             row.CreateCell(j).SetCellValue(data.Columns[j].ColumnName);
@@ -293,7 +293,7 @@ namespace TelviLix
                 // to 8 and return 9. startIndexOfData + rowCount must not exceed data.Rows.Count.
                 for (i = startIndexOfData; i < (startIndexOfData + rowCount); ++i)
                 {
-                    Row row = sheet.CreateRow(rowIndex);
+                    IRow row = sheet.CreateRow(rowIndex);
                     for (int j = 0; j < data.Columns.Count; ++j)
                     {
                         row.CreateCell(j).SetCellValue(data.Rows[i][j].ToString());

@@ -8,7 +8,6 @@ namespace TelviLix
     using System.Windows.Media.Animation;
     using Microsoft.Win32;
     using System.Windows.Controls.Primitives;
-    using System.Windows.Controls.DataVisualization.Charting;
     using NPOI.XSSF.UserModel;
     using NPOI.SS.UserModel;
 

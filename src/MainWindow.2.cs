@@ -6,16 +6,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using ZedGraph;
-using Excel = Microsoft.Office.Interop.Excel;//Office Excel 命名空间
 using Microsoft.Win32;
-using HidLibrary;
 using System.Threading;
 using System.Windows.Threading;
 using System.Windows.Media.Converters;
 using System.Windows.Media.Media3D;
 using System.ComponentModel;
-using SerialPortCom;
 using System.Runtime.InteropServices.ComTypes;
 using COMM_TYPE = System.Byte;
 using HID_CMD_STATE = System.Byte;

@@ -27,8 +27,6 @@ namespace TelviLix
     public partial class MainWindow : Window
     {
         #region DLL Load
-        [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
-        public static extern void OutputDebugString(string message);
         #endregion
 
         #region Constructor&Destructor
@@ -163,8 +161,6 @@ namespace TelviLix
         }
         #endregion
         #region Model BaseInfo
-        public FileScriptParser commonConfigSetting { get; set; }
-        public C_DlgItemSetting45 m_clsDlgItemSet45 { get; set; }
         private Brush CTRL_EN_COLOR = Brushes.Black;
         private Brush CTRL_DIS_COLOR = Brushes.LightSlateGray;
         private void SetParamBinding(object dataSource)

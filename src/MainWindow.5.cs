@@ -1,4 +1,3 @@
-using TelviLix.Efuse.FT8202.Trim;
 using Microsoft.Win32;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;

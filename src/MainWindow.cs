@@ -1,6 +1,3 @@
-using TelviLix.DataDefrine;
-using TelviLix.dialog;
-using TelviLix.UserCtrl;
 using Microsoft.Win32;
 using NPOI.HPSF;
 using NPOI.HSSF.UserModel;

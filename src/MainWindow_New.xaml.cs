@@ -12,7 +12,6 @@ using System.Runtime.Remoting.Messaging;
 
 using System.Windows.Media.Animation;
 
-using TelviLix.FT8101;
 using System.Xml.XPath;
 #endregion
 
@@ -24,21 +23,21 @@ namespace TelviLix
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// Plain accessor over jw, with no checks on get or set.
+        /// Plain accessor over m_fileScriptParser, with no checks on get or set.
         /// </summary>
         public FileScriptParser commonConfigSetting
         {
-            get { return jw; }
-            set { jw = value; }
+            get { return m_fileScriptParser; }
+            set { m_fileScriptParser = value; }
         }
 
         /// <summary>
-        /// Plain accessor over jx, with no checks. Init2DefaultConfig calls through it.
+        /// Plain accessor over m_dlgItemSetting45, with no checks. Init2DefaultConfig calls through it.
         /// </summary>
         public C_DlgItemSetting45 m_clsDlgItemSet45
         {
-            get { return jx; }
-            set { jx = value; }
+            get { return m_dlgItemSetting45; }
+            set { m_dlgItemSetting45 = value; }
         }
 
         /// <summary>
@@ -285,7 +284,7 @@ namespace TelviLix
             #endregion
 
             #region DlgItemSetting2101
-            // This reads m_clsDlgItemSet45, which returns jx. If jx is null, this throws. The
+            // This reads m_clsDlgItemSet45, which returns m_dlgItemSetting45. If that is null, this throws. The
             // parameter object is then left uncleared, even though the motor struct has already
             // been reset.
             m_clsDlgItemSet45.Init2DefaultConfig();
