@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.Text;
-using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 using System.Data.OleDb;
 using static TelviLix.DbaseHelper;

@@ -12,7 +12,6 @@ using System.ComponentModel;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
-using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 using System.Windows.Markup;
 using System.IO.Ports;

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NPOI.HPSF;
 using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
 using System.Timers;
 
 namespace TelviLix

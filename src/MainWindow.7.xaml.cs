@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using NPOI.SS.UserModel;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Threading;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Windows.Markup;
-using NPOI.SS.UserModel;
 using System.Collections.Generic;
 
 namespace TelviLix
