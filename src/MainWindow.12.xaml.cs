@@ -934,7 +934,7 @@ namespace TelviLix
                     i32Flag = 0;
                     switch (bla)
                     {
-                        case DBT_DEVICE_ARRIVAL:
+                        case DBT_DEVICEARRIVAL:
                             {
                                 DriveInfo[] drivers = DriveInfo.GetDrives();
                                 foreach (DriveInfo driver in drivers)
@@ -948,7 +948,7 @@ namespace TelviLix
 
                             }
                             break;
-                        case DBT_DEVICE_REMOVECOMPLETE:
+                        case DBT_DEVICEREMOVECOMPLETE:
                             {
                                 i32Flag = 2;
                             }

@@ -253,7 +253,7 @@ namespace TelviLix
             }
 
 
-            iRetStatus = DllDebuggerAPI.DLL_FT8215CmdPassThrough((ushort)E_UsbOPT_Type.eUsbOptType_REG_WR, ref REQDataPacket);
+            iRetStatus = DllDebuggerAPI.DLL_FT8215CmdPassThrough((byte)E_UsbOPT_Type.eUsbOptType_REG_WR, ref REQDataPacket);
             if (iRetStatus != 0)
             {
                 return iRetStatus;
@@ -290,7 +290,7 @@ namespace TelviLix
 
             REQDataPacket.adwRegVal[0] = 4;//SlaveID position 74
             REQDataPacket.adwRegVal[1] = 1;//ChipID  position 75
-            iRetStatus = DllDebuggerAPI.DLL_FT8215CmdPassThrough((ushort)E_UsbOPT_Type.eUsbOptType_REG_RD, ref REQDataPacket);
+            iRetStatus = DllDebuggerAPI.DLL_FT8215CmdPassThrough((byte)E_UsbOPT_Type.eUsbOptType_REG_RD, ref REQDataPacket);
             if (iRetStatus != 0)
             {
 
@@ -357,7 +357,7 @@ namespace TelviLix
 
             REQDataPacket.adwRegVal[0] = 4;//SlaveID position 74
             REQDataPacket.adwRegVal[1] = 0;//ChipID  position 75
-            iRetStatus = DllDebuggerAPI.DLL_FT8215CmdPassThrough((ushort)E_UsbOPT_Type.eUsbOptType_REG_WR, ref REQDataPacket);
+            iRetStatus = DllDebuggerAPI.DLL_FT8215CmdPassThrough((byte)E_UsbOPT_Type.eUsbOptType_REG_WR, ref REQDataPacket);
             if (iRetStatus != 0)
             {
                 return iRetStatus;
@@ -392,7 +392,7 @@ namespace TelviLix
 
             REQDataPacket.adwRegVal[0] = 4;//SlaveID position 74
             REQDataPacket.adwRegVal[1] = 0;
-            iRetStatus = DllDebuggerAPI.DLL_FT8215CmdPassThrough((ushort)E_UsbOPT_Type.eUsbOptType_REG_RD, ref REQDataPacket);
+            iRetStatus = DllDebuggerAPI.DLL_FT8215CmdPassThrough((byte)E_UsbOPT_Type.eUsbOptType_REG_RD, ref REQDataPacket);
             if (iRetStatus != 0)
             {
                 return iRetStatus;

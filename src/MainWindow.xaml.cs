@@ -146,7 +146,7 @@ namespace TelviLix
 		private string m_strFilePath;
 		private string m_strFailRemark;
 
-		E_BtnOptType m_eBtnOptType = E_BtnOptType.BTN_OPT_DBG;
+		E_BtnOptType m_eBtnOptType = E_BtnOptType.eBtn_OPT_DEBUG;
 
 		/// <summary>
 		/// These hardware constants are kept as floats; shunt resistance, amplifier gain and ADC
