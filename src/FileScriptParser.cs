@@ -1126,9 +1126,8 @@ namespace TelviLix
                 m_byXON0 = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/CurveCfgXON0"));
                 m_byX_ON = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/CurveCfgXON"));
                 m_byPreCtrlMode = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/CurveCfgPreCtrlMode"));
-                // Read as 16-bit even though the property is uint, so values above 65535 wrap on
-                // load while CurveCfgMaxSpeed is read as 32-bit.
-                m_wMinSpeed = ReadXMLWordValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/CurveCfgMinSpeed"));
+                // Read as 32-bit, like CurveCfgMaxSpeed, as the property is uint.
+                m_wMinSpeed = ReadXMLDWordValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/CurveCfgMinSpeed"));
                 m_wMaxSpeed = ReadXMLDWordValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/CurveCfgMaxSpeed"));
                 m_fMinCurrent = ReadXMLFloatValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/CurveCfgMinCurrent"));
                 m_fMaxCurrent = ReadXMLFloatValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/CurveCfgMaxCurrent"));
@@ -1434,8 +1433,8 @@ namespace TelviLix
                 WriteXMLIntValue(doc, root, "CurveCfgXON", m_byX_ON);
                 WriteXMLIntValue(doc, root, "CurveCfgPreCtrlMode", m_byPreCtrlMode);
                 WriteXMLIntValue(doc, root, "CurveCfgMinSpeed", m_wMinSpeed);
-                // A uint written through the float overload. Its reader is 32-bit, unlike the
-                // 16-bit reader used for CurveCfgMinSpeed.
+                // A uint written through the float overload. Its reader is 32-bit, like the
+                // reader used for CurveCfgMinSpeed.
                 WriteXMLIntValue(doc, root, "CurveCfgMaxSpeed", m_wMaxSpeed);
                 WriteXMLIntValue(doc, root, "CurveCfgMinCurrent", m_fMinCurrent);
                 WriteXMLIntValue(doc, root, "CurveCfgMaxCurrent", m_fMaxCurrent);

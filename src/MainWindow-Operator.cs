@@ -146,7 +146,7 @@ namespace TelviLix
                     sPreCcfgReg.adwRegVal[i] = 0;
                 }
                 iResult = DllDebuggerAPI.DLL_FT8215CmdPassThrough(0x0, ref sPreCcfgReg);
-                if (!bStatus)
+                if (iResult != 0)
                 {
                     iResult = 0x2;
                     break;
@@ -194,7 +194,7 @@ namespace TelviLix
                 }
 
                 // 0x39 is 57 registers, written in up to three attempts. The loop breaks early
-                // once the communication status is 1.
+                // once the communication status is not 1 (healthy).
                 sPreReg.byRegisterNum = 0x39;
                 // reading is 57 common register.
                 for (i = 0; i < 3; i++)
@@ -220,11 +220,11 @@ namespace TelviLix
 
                         return iResult;
                     }
-                    if (m_byCommunicationStatus != 1)
+                    if (m_byCommunicationStatus == 1)
                     {
-                        // On the second attempt with a bad communication status, the I2C address
-                        // and device id are rescanned. If the status is still not 1, the method
-                        // returns.
+                        // On the second attempt with a bad communication status (1), the I2C
+                        // address and device id are rescanned. If the status is still 1, the
+                        // method returns.
                         if (i == 1)
                         {
                             iResult = ScanI2CAddrDevID();
@@ -241,7 +241,7 @@ namespace TelviLix
                                 }
                                 return iResult;
                             }
-                            if (m_byCommunicationStatus != 1)
+                            if (m_byCommunicationStatus == 1)
                             {
                                 return iResult;
                             }
@@ -411,7 +411,7 @@ namespace TelviLix
                     myStaustStoryboard.Children.Add(daStatusLed);
                     Storyboard.SetTargetName(daStatusLed, StatusLed.Name);
                     Storyboard.SetTargetProperty(daStatusLed, new PropertyPath(Ellipse.OpacityProperty));
-                    myStaustStoryboard.Begin(myEllipse, HandoffBehavior.SnapshotAndReplace, true);
+                    myStaustStoryboard.Begin(StatusLed, HandoffBehavior.SnapshotAndReplace, true);
                 }
                 catch (Exception e)
                 { }

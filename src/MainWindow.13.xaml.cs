@@ -375,6 +375,7 @@ namespace TelviLix
                                 textBox_FailCnt.Text = str;
 
                                 m_wFailRealCnt = m_sMotorParamCfg.m_sOnOffTestCfg.wExecutedCnt;
+                                m_byOldFaultVal = m_byFaultStatus;
                                 OutputDebugString("old_val" + m_byOldFaultVal.ToString());
 
                                 byte byRet = 0;

@@ -245,7 +245,7 @@ namespace TelviLix
                             normalDrawingElement8215ClsLp.m_fTableCurvesRPM[3] = MinVoltage;
                             normalDrawingElement8215ClsLp.m_fTableCurveDuty[4] = fDut100per - fX_ON;               // X_ON
                             normalDrawingElement8215ClsLp.m_fTableCurvesRPM[4] = 0;
-                            normalDrawingElement8215ClsLp.m_fTableCurveDuty[5] = fX_Max;
+                            normalDrawingElement8215ClsLp.m_fTableCurveDuty[5] = fDut100per - 0;
                             normalDrawingElement8215ClsLp.m_fTableCurvesRPM[5] = 0;
                         }
                     }

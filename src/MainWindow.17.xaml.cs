@@ -151,7 +151,7 @@ namespace TelviLix
                     radioBtn_LimitMod1.IsChecked = false;
                 // Mode 2 also accepts comboBox_SpdCtrlMD at index 0, not only comboBox_SpdCtrlMD1.
                 if (radioBtn_HallSvMdEn.IsChecked == true && (comboBox_SpdCtrlMD1.SelectedIndex == 0 || comboBox_SpdCtrlMD.SelectedIndex == 0) && radioBtn_IripRe1.IsChecked == true &&
-                    radioBtn_ItripSrc0.IsChecked == true && slider_LimitITrip.Value != 0)
+                    radioBtn_ItripSrc0.IsChecked == true && slider_LimitITrip.Value == 0)
                     radioBtn_LimitMod2.IsChecked = true;
                 else
                     radioBtn_LimitMod2.IsChecked = false;
@@ -301,7 +301,7 @@ namespace TelviLix
 
             // For sensor mode 2, modes 3 and 4 are mutually exclusive on control mode: mode 3
             // needs control mode other than 3 and LcpDa at 63, while mode 4 needs control mode 3,
-            // a non-zero speed-control index and a non-zero LcpDa.
+            // a non-zero speed-control index and an LcpDa of 0.
             if (m_i16SensorMode == 2)
             {
                 if (comboBox_ContrlMode.SelectedIndex != 3 && radioBtn_IripRe1.IsChecked == true && slider_LimitITrip.Value != 0 &&
@@ -310,7 +310,7 @@ namespace TelviLix
                 else
                     radioBtn_LimitMod3.IsChecked = false;
                 if (comboBox_ContrlMode.SelectedIndex == 3 && comboBox_SpdCtrlMD2.SelectedIndex != 0 && radioBtn_IripRe1.IsChecked == true && slider_LimitITrip.Value != 0 &&
-                    radioBtn_ItripSrc0.IsChecked == true && (slider_LcpDa.Value != 0))
+                    radioBtn_ItripSrc0.IsChecked == true && (slider_LcpDa.Value == 0))
                     radioBtn_LimitMod4.IsChecked = true;
                 else
                     radioBtn_LimitMod4.IsChecked = false;

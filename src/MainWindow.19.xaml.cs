@@ -791,7 +791,7 @@ namespace TelviLix
             {
                 if (m_i16SensorMode == 0)
                     return false;
-                else if (m_i16SensorMode == 1)
+                else if (m_i16SensorMode == 2)
                 {
                     switch (m_byCircuitType)
                     {

@@ -613,7 +613,11 @@ namespace TelviLix
             {
                 MessageBox.Show("please connect device...", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.OK);
             }
-            else nRes = ExecuteDebugOperation();
+            else
+            {
+                m_eBtnOptType = E_BtnOptType.eBtn_OPT_DEBUG;
+                nRes = ExecuteDebugOperation();
+            }
         }
 
         private void MenuStop_Click(object sender, RoutedEventArgs e)
@@ -622,7 +626,11 @@ namespace TelviLix
             {
                 MessageBox.Show("please connect device...", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.OK);
             }
-            else ExecuteStopOperation();
+            else
+            {
+                m_eBtnOptType = E_BtnOptType.eBtn_OPT_STOP;
+                ExecuteStopOperation();
+            }
         }
 
         private void menuAbout_Click(object sender, RoutedEventArgs e)

@@ -931,7 +931,7 @@ namespace TelviLix
                 {
                     txt_DutyMax = 4095;
                 }
-                txt_DutyMin = (ushort)(4094 * (txt_iMinCurrnet / (float)0x4000));
+                txt_DutyMin = (ushort)(4095 * (txt_iMinCurrnet / (float)0x4000));
                 if (txt_DutyMin > 2047)
                 {
                     txt_DutyMin = 2047;

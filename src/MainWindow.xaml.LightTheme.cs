@@ -683,7 +683,7 @@ namespace TelviLix
             // The static-speed text depends on the frequency level, so it is refreshed whenever
             // wFreqBase changes. The slider index is kept as it is.
             byte level = GetFreqBaseLevel();
-            UpdateStatisSpeedTextBlock(level, (byte)slider_StaticSpeed.Value);
+            UpdateStatisSpeedTextBlock(level, (byte)((m_byChipType == 2 && m_i16SensorMode == 1) ? slider_StaticSpeed1.Value : slider_StaticSpeed.Value));
         }
 
         private void ShowLockMinSpeedValue()

@@ -380,7 +380,7 @@ namespace TelviLix
 
             checkBox_SmpMode.IsChecked = false;
             //byDigTest
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < 64; i++)
             {
 
                 string str = i.ToString();
