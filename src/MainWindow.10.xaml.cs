@@ -139,6 +139,32 @@ namespace TelviLix
             radioBtn_OuvpThr0.Content = (x / 64d * m_sMotorParamCfg.m_sMotorParamHwCfg.fRV).ToString("0.000 V");
             radioBtn_OuvpThr1.Content = (x / 32d * m_sMotorParamCfg.m_sMotorParamHwCfg.fRV).ToString("0.000 V");
         }
+
+        /// <summary>
+        /// Shows the over-voltage threshold of byOvpThr in volts beside its slider.
+        /// </summary>
+        private void ShowOvpThrText()
+        {
+            textBox_OvpThr.Text = GetOuvpThrVoltage(m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpThr).ToString("0.000");
+        }
+
+        /// <summary>
+        /// Shows the under-voltage threshold of byUvpThr; it uses the same scale as OVP.
+        /// </summary>
+        private void ShowUvpThrText()
+        {
+            textBox_UvpThr.Text = GetOuvpThrVoltage(m_sMotorParamCfg.m_sOtherParamS5Cfg.byUvpThr).ToString("0.000");
+        }
+
+        private double GetOuvpThrVoltage(byte byThr)
+        {
+            // No table is given for these 5-bit codes; as in HandleOuvpThrDisplay the ADC
+            // reference is divided by a power of two and scaled by fRV, one code being the 1/32
+            // step of OuvpThr1. For example, 4.5 V, fRV = 12 and code 20 give 33.750 V.
+            float fAdcRef = GetAdcRefVoltage(m_sMotorParamCfg.m_sExtendCfg.byVRefSel);
+
+            return byThr * (fAdcRef / 32d * m_sMotorParamCfg.m_sMotorParamHwCfg.fRV);
+        }
         
 
         //VdcAdj

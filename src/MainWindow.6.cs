@@ -885,6 +885,26 @@ namespace TelviLix
             this.textBlock_HallSwiMd.Text = m_clsDlgItemSet45.GetHallSwiStrByIdx(this.m_sMotorParamCfg.m_sHallParamCfg.byHallSwiMd);
         }
 
+        /// <summary>
+        /// Stores the hall mode picked in comboBox_HallMode. The combo lists modes 0, 1, 3, 5 and 7,
+        /// so index 0 and 1 are the mode itself and index i >= 2 is mode i*2-1, the inverse of the
+        /// (mode+1)/2 used to select the item.
+        /// </summary>
+        public void CalculationHallModelSelectedResult(byte index)
+        {
+            byte byHallMd = 0;
+
+            if (index <= 1)
+            {
+                byHallMd = index;
+            }
+            else
+            {
+                byHallMd = (byte)(index * 2 - 1);
+            }
+            this.m_sMotorParamCfg.m_sHallParamCfg.byHallMd = byHallMd;
+        }
+
         //Hall LA Param
         private void slider_HallLa0_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
@@ -958,6 +978,50 @@ namespace TelviLix
             this.m_sMotorParamCfg.m_sHallLAMfpCfg.byHallLA999 = (byte)value;
 
             HandleLACurveShow();
+        }
+
+        /// <summary>
+        /// Redraws the Hall lead-angle curve in grid_HallLaCurve: the nine points sit at 0, 12.5,
+        /// ... 87.5 and 99.9 % of the range, and each code is shown in degrees. The chart is built
+        /// once, after that the shared point collection is refilled and the chart re-rendered.
+        /// </summary>
+        private void HandleLACurveShow()
+        {
+            // No table gives the lead-angle step; it is taken as the 2.82 degree step of the FOC
+            // lead angle (GetLeadAnglebyValue: 0, 2.82, 5.64 ... for codes 0, 1, 2 ...).
+            double fDegPerStep = 2.82;
+            ParamStructureDef.S_HallLeadAngelMfpCfg sHallLA = this.m_sMotorParamCfg.m_sHallLAMfpCfg;
+
+            m_hallLaCurveDataSource.Clear();
+            m_hallLaCurveDataSource.Add(new Point(0, sHallLA.byHallLA0 * fDegPerStep));
+            m_hallLaCurveDataSource.Add(new Point(12.5, sHallLA.byHallLA125 * fDegPerStep));
+            m_hallLaCurveDataSource.Add(new Point(25, sHallLA.byHallLA250 * fDegPerStep));
+            m_hallLaCurveDataSource.Add(new Point(37.5, sHallLA.byHallLA375 * fDegPerStep));
+            m_hallLaCurveDataSource.Add(new Point(50, sHallLA.byHallLA500 * fDegPerStep));
+            m_hallLaCurveDataSource.Add(new Point(62.5, sHallLA.byHallLA625 * fDegPerStep));
+            m_hallLaCurveDataSource.Add(new Point(75, sHallLA.byHallLA750 * fDegPerStep));
+            m_hallLaCurveDataSource.Add(new Point(87.5, sHallLA.byHallLA875 * fDegPerStep));
+            m_hallLaCurveDataSource.Add(new Point(99.9, sHallLA.byHallLA999 * fDegPerStep));
+
+            if (m_hallLaCurveDpl == null)
+            {
+                m_hallLaCurveDpl = new DrawPolyLine()
+                {
+                    DataSource = m_hallLaCurveDataSource,
+                    XUnit = "%",
+                    YUnit = "°",
+
+                    PolyPen = new Pen(Brushes.Yellow, 1),
+                    DashPen = new Pen(Brushes.LightGray, 1),
+                    AxisPen = new Pen(Brushes.Yellow, 1),
+                    TextColor = Brushes.LightBlue,
+                    Padding = new Thickness(50, 0, 0, 20),
+                };
+
+                grid_HallLaCurve.Children.Clear();
+                grid_HallLaCurve.Children.Add(m_hallLaCurveDpl);
+            }
+            m_hallLaCurveDpl.InvalidateVisual();
         }
     }
 }

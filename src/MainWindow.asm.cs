@@ -614,6 +614,17 @@ namespace TelviLix
             }
             return dbResult;
         }
+
+        /// <summary>
+        /// Returns the Y at x on the straight line through p1 and p2. The two points must have
+        /// different X; ConvertToCurveY only calls it for a segment of an ascending table.
+        /// </summary>
+        private double PointYAtOneLine(Point p1, Point p2, double x)
+        {
+            double dbSlope = (p2.Y - p1.Y) / (p2.X - p1.X);
+
+            return p1.Y + dbSlope * (x - p1.X);
+        }
         #endregion 控制模式曲线显示
 
        

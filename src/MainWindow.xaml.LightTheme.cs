@@ -98,6 +98,76 @@ namespace TelviLix
             textBlock_OcpDa_Voltage.Inlines.Clear();
             textBlock_OcpDa_Voltage.Inlines.Add(Span1);
         }
+
+        /// <summary>
+        /// Validates the OCP DA code typed in textBox_OcpDa (0..63, six bits), stores it and
+        /// refreshes the voltage shown for it. Bad input is reported and the box restored, as for
+        /// the speed blocks.
+        /// </summary>
+        private void CheckOcpDaInputValid()
+        {
+            int invalidValue = 0;
+            byte tmpValue = 0;
+
+            string _DefaultText = textBox_OcpDa.Text;
+            try
+            {
+                tmpValue = byte.Parse(_DefaultText);
+                if (tmpValue > 0x3F)
+                {
+                    MessageBox.Show("invalid value, please input decimal integer between 0 and 63.");
+                    invalidValue = 1;
+                }
+            }
+            catch
+            {
+                MessageBox.Show("invalid value, please input decimal integer between 0 and 63.");
+                invalidValue = 1;
+            }
+
+            // The restored text is what gets stored, so a rejected value never reaches byOcpDa.
+            if (invalidValue != 0)
+            {
+                if (m_byIsLoadDefault == 1)
+                    textBox_OcpDa.Text = m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDa.ToString();
+                else
+                    textBox_OcpDa.Text = "0";
+                tmpValue = byte.Parse(textBox_OcpDa.Text);
+            }
+
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDa = tmpValue;
+            ShowOcpDaVoltage();
+        }
+
+        /// <summary>
+        /// LCP DA threshold in volts for a 6-bit code, rounded like the OCP voltage display.
+        /// </summary>
+        public double CalculateLcpDaVolt(byte byLcpDa)
+        {
+            // No table is given for this DA; it follows ShowOcpDaVoltage (offset + code × step)
+            // with the step 1/64 of the selected ADC reference and an offset of one step, so code
+            // 63 reaches the reference as OCP mode 1 does.
+            double fAdcRef = GetAdcRefVoltage(m_sMotorParamCfg.m_sExtendCfg.byVRefSel);
+            double lcp_voltage_scale = fAdcRef / 64;
+            double lcp_voltage_offset = lcp_voltage_scale;
+            double lcp_voltage = lcp_voltage_offset + byLcpDa * lcp_voltage_scale;
+
+            return Math.Round(lcp_voltage, 3);
+        }
+
+        /// <summary>
+        /// Current-limit trip level in percent for a 6-bit code.
+        /// </summary>
+        public double CalculateLimitITripVolt(byte byLimitITrip)
+        {
+            // No table is given for this level; it takes the form of ShowOcpDaVoltage (offset +
+            // code × step) in percent, with a step and offset of 100/64 so code 63 gives 100 %.
+            double limit_scale = 100.0 / 64;
+            double limit_offset = limit_scale;
+            double limit_percent = limit_offset + byLimitITrip * limit_scale;
+
+            return Math.Round(limit_percent, 2);
+        }
  
         #region Speed Block3-0
         // Block0 Speed configuration
