@@ -191,9 +191,9 @@ namespace TelviLix
             mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byCmp0Hys = mainWindow.commonConfigSetting.m_byCmp0Hys;
             mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byAmpSingle = mainWindow.commonConfigSetting.m_byAmpSingle;
             mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byAmpFs = mainWindow.commonConfigSetting.m_byAmpFs;
-            mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpDis = mainWindow.commonConfigSetting.m_byOvpDis;
-            mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDis = mainWindow.commonConfigSetting.m_byOcpDis;
-            mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpSel = mainWindow.commonConfigSetting.m_byOcpSel;
+            mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpDis = mainWindow.commonConfigSetting.m_byOvpDisBk;
+            mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDis = mainWindow.commonConfigSetting.m_byOcpDisBk;
+            mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpSel = mainWindow.commonConfigSetting.m_byOcpSelBk;
             mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpMod = mainWindow.commonConfigSetting.m_byOcpMod;
             mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byStallTstQMax = mainWindow.commonConfigSetting.m_byStallTstQMax;
             mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byStallTstInc = mainWindow.commonConfigSetting.m_byStallTstInc;
@@ -313,9 +313,9 @@ namespace TelviLix
             mainWindow.commonConfigSetting.m_byCmp0Hys = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byCmp0Hys;
             mainWindow.commonConfigSetting.m_byAmpSingle = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byAmpSingle;
             mainWindow.commonConfigSetting.m_byAmpFs = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byAmpFs;
-            mainWindow.commonConfigSetting.m_byOvpDis = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpDis;
-            mainWindow.commonConfigSetting.m_byOcpDis = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDis;
-            mainWindow.commonConfigSetting.m_byOcpSel = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpSel;
+            mainWindow.commonConfigSetting.m_byOvpDisBk = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOvpDis;
+            mainWindow.commonConfigSetting.m_byOcpDisBk = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDis;
+            mainWindow.commonConfigSetting.m_byOcpSelBk = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpSel;
             mainWindow.commonConfigSetting.m_byOcpMod = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpMod;
             mainWindow.commonConfigSetting.m_byStallTstQMax = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byStallTstQMax;
             mainWindow.commonConfigSetting.m_byStallTstInc = mainWindow.m_sMotorParamCfg.m_sOtherParamS5Cfg.byStallTstInc;

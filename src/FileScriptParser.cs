@@ -1079,9 +1079,9 @@ namespace TelviLix
                 m_byPwmOnoffhysClk = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/RunCfgPwmOnoffhysClk"));
                 m_byRsdEn = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/WindCfgRsdEn"));
                 m_byRsdMode = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/WindCfgRsdMode"));
-                // Read through the float reader and widened to double, so a value saved with
-                // double precision comes back rounded to float precision.
-                m_dStaticSpeed = ReadXMLFloatValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/WindCfgStaticSpeed"));
+                // Read back as the double it is saved as, so GetStaticSpeed finds the saved value.
+                XmlElement staticSpeedElement = (XmlElement)xmlDoc.SelectSingleNode("/UserConfig/WindCfgStaticSpeed");
+                m_dStaticSpeed = staticSpeedElement != null ? Convert.ToDouble(staticSpeedElement.InnerText) : 0;
                 m_byRevBrakeSpeed = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/WindCfgRevBrakeSpeed"));
                 m_byForwardStaSpeed = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/WindCfgForwardStaSpeed"));
                 m_byRSD230 = ReadXMLByteValue((XmlElement)xmlDoc.SelectSingleNode("/UserConfig/RSD230"));

@@ -929,7 +929,7 @@ namespace TelviLix
                 if (byClosedLoopMd != (byte)E_SPDCTRL_MODE.eSpdCtrl_RegMod)
                 {
                     MessageBoxResult result = MessageBox.Show("Please stop motor first and try again.", "Warning", MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.OK);
-                    return iRetStatus;
+                    return 1;
                 }
 
                 // The on/off test stops the motor without asking for confirmation.
@@ -938,7 +938,7 @@ namespace TelviLix
                     MessageBoxResult result = MessageBox.Show("Do you want to execute this operation? It will stop motor if you do", "Warning", MessageBoxButton.OKCancel, MessageBoxImage.Warning, MessageBoxResult.OK);
                     if (result == MessageBoxResult.Cancel)
                     {
-                        return iRetStatus;
+                        return 1;
                     }
                 }
                 iRetStatus = 0;

@@ -795,8 +795,7 @@ namespace TelviLix
             comboBox_FocDebug34.Items.Add((string)this.FindResource("Cfg_UserCfgFDS1100"));
             comboBox_FocDebug34.SelectedIndex = (int)m_sMotorParamCfg.m_sUserStatusInfoCfg.byFDS1;
 
-            byte byTmp = 0;
-            // The slave ID box always shows 0x00 and is not read from the stored settings.
+            byte byTmp = m_sMotorParamCfg.m_sUserStatusInfoCfg.bySlaveId;
             string tmpStringSlv = string.Format("0x{0:X2}", byTmp);
             textBox_SlvID.Text = tmpStringSlv;
 

@@ -86,7 +86,7 @@ namespace TelviLix
             m_sMotorParamCfg.m_sIpdAlignCfg.byAlignDuty = 0;
             m_sMotorParamCfg.m_sIpdAlignCfg.byRPD10 = 0;
             m_sMotorParamCfg.m_sIpdAlignCfg.byRPD11 = 0;
-            m_sMotorParamCfg.m_sIpdAlignCfg.byRPD12 = 0;
+            m_sMotorParamCfg.m_sIpdAlignCfg.byRPD123_2 = 0;
             m_sMotorParamCfg.m_sIpdAlignCfg.byRPD20 = 0;
             m_sMotorParamCfg.m_sIpdAlignCfg.byRvsAlignEn = 0;
             m_sMotorParamCfg.m_sIpdAlignCfg.byRPD21 = 0;
