@@ -159,11 +159,13 @@ namespace TelviLix
         private double GetOuvpThrVoltage(byte byThr)
         {
             // No table is given for these 5-bit codes; as in HandleOuvpThrDisplay the ADC
-            // reference is divided by a power of two and scaled by fRV, one code being the 1/32
-            // step of OuvpThr1. For example, 4.5 V, fRV = 12 and code 20 give 33.750 V.
+            // reference is divided by 64 for OuvpThr0 and by 32 for OuvpThr1 and scaled by fRV,
+            // one code being that step. For example, OuvpThr0, 4.5 V, fRV = 12 and code 20 give
+            // 16.875 V.
             float fAdcRef = GetAdcRefVoltage(m_sMotorParamCfg.m_sExtendCfg.byVRefSel);
+            double fDiv = (0 == m_sMotorParamCfg.m_sHallLAMfpCfg.byOuvpThr) ? 64d : 32d;
 
-            return byThr * (fAdcRef / 32d * m_sMotorParamCfg.m_sMotorParamHwCfg.fRV);
+            return byThr * (fAdcRef / fDiv * m_sMotorParamCfg.m_sMotorParamHwCfg.fRV);
         }
         
 

@@ -886,23 +886,22 @@ namespace TelviLix
         }
 
         /// <summary>
-        /// Stores the hall mode picked in comboBox_HallMode. The combo lists modes 0, 1, 3, 5 and 7,
-        /// so index 0 and 1 are the mode itself and index i >= 2 is mode i*2-1, the inverse of the
-        /// (mode+1)/2 used to select the item.
+        /// Stores the hall mode picked in comboBox_HallMode. The layouts rebuild the list (modes
+        /// 0/1/3/5/7, 1/5/7, 5/7, or without 3), so the item at index is matched back to the
+        /// Cfg_HallModeN resource it was added from. No match keeps the stored mode.
         /// </summary>
         public void CalculationHallModelSelectedResult(byte index)
         {
-            byte byHallMd = 0;
+            byte[] abyHallMd = { 0, 1, 3, 5, 7 };
 
-            if (index <= 1)
+            foreach (byte byHallMd in abyHallMd)
             {
-                byHallMd = index;
+                if (index < this.comboBox_HallMode.Items.Count &&
+                    Equals(this.comboBox_HallMode.Items[index], this.FindResource("Cfg_HallMode" + byHallMd)))
+                {
+                    this.m_sMotorParamCfg.m_sHallParamCfg.byHallMd = byHallMd;
+                }
             }
-            else
-            {
-                byHallMd = (byte)(index * 2 - 1);
-            }
-            this.m_sMotorParamCfg.m_sHallParamCfg.byHallMd = byHallMd;
         }
 
         //Hall LA Param
@@ -983,7 +982,7 @@ namespace TelviLix
         /// <summary>
         /// Redraws the Hall lead-angle curve in grid_HallLaCurve: the nine points sit at 0, 12.5,
         /// ... 87.5 and 99.9 % of the range, and each code is shown in degrees. The chart is built
-        /// once, after that the shared point collection is refilled and the chart re-rendered.
+        /// per call, as a DrawPolyLine keeps the Y range of its last render.
         /// </summary>
         private void HandleLACurveShow()
         {
@@ -1003,25 +1002,21 @@ namespace TelviLix
             m_hallLaCurveDataSource.Add(new Point(87.5, sHallLA.byHallLA875 * fDegPerStep));
             m_hallLaCurveDataSource.Add(new Point(99.9, sHallLA.byHallLA999 * fDegPerStep));
 
-            if (m_hallLaCurveDpl == null)
+            m_hallLaCurveDpl = new DrawPolyLine()
             {
-                m_hallLaCurveDpl = new DrawPolyLine()
-                {
-                    DataSource = m_hallLaCurveDataSource,
-                    XUnit = "%",
-                    YUnit = "°",
+                DataSource = m_hallLaCurveDataSource,
+                XUnit = "%",
+                YUnit = "°",
 
-                    PolyPen = new Pen(Brushes.Yellow, 1),
-                    DashPen = new Pen(Brushes.LightGray, 1),
-                    AxisPen = new Pen(Brushes.Yellow, 1),
-                    TextColor = Brushes.LightBlue,
-                    Padding = new Thickness(50, 0, 0, 20),
-                };
+                PolyPen = new Pen(Brushes.Yellow, 1),
+                DashPen = new Pen(Brushes.LightGray, 1),
+                AxisPen = new Pen(Brushes.Yellow, 1),
+                TextColor = Brushes.LightBlue,
+                Padding = new Thickness(50, 0, 0, 20),
+            };
 
-                grid_HallLaCurve.Children.Clear();
-                grid_HallLaCurve.Children.Add(m_hallLaCurveDpl);
-            }
-            m_hallLaCurveDpl.InvalidateVisual();
+            grid_HallLaCurve.Children.Clear();
+            grid_HallLaCurve.Children.Add(m_hallLaCurveDpl);
         }
     }
 }

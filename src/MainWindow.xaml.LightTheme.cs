@@ -100,9 +100,10 @@ namespace TelviLix
         }
 
         /// <summary>
-        /// Validates the OCP DA code typed in textBox_OcpDa (0..63, six bits), stores it and
-        /// refreshes the voltage shown for it. Bad input is reported and the box restored, as for
-        /// the speed blocks.
+        /// Validates the OCP DA code typed in textBox_OcpDa (0..63, six bits) and refreshes the
+        /// voltage shown for byOcpDa. Bad input is reported and the box restored, as for the speed
+        /// blocks. It does not store the box: a load checks the radios before it refills the box,
+        /// and the save reads the box itself.
         /// </summary>
         private void CheckOcpDaInputValid()
         {
@@ -125,17 +126,14 @@ namespace TelviLix
                 invalidValue = 1;
             }
 
-            // The restored text is what gets stored, so a rejected value never reaches byOcpDa.
             if (invalidValue != 0)
             {
                 if (m_byIsLoadDefault == 1)
                     textBox_OcpDa.Text = m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDa.ToString();
                 else
                     textBox_OcpDa.Text = "0";
-                tmpValue = byte.Parse(textBox_OcpDa.Text);
             }
 
-            m_sMotorParamCfg.m_sOtherParamS5Cfg.byOcpDa = tmpValue;
             ShowOcpDaVoltage();
         }
 
