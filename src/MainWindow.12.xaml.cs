@@ -356,10 +356,10 @@ namespace TelviLix
         {
             UInt16 u16Value = (UInt16)slider_XON0.Value;
             // XON0 must not go above XON; slider_XON_ValueChanged applies the matching lower bound
-            // from the other side.
-            if (slider_XON0.Value > slider_XON.Value)
+            // from the other side. Both compare with the stored value, as a load fills XON0 first.
+            if (slider_XON0.Value > m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON)
             {
-                slider_XON0.Value = slider_XON.Value;
+                slider_XON0.Value = m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON;
                 u16Value = (UInt16)slider_XON0.Value;
             }
 
@@ -369,12 +369,13 @@ namespace TelviLix
 
         private void slider_XON_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            // The stored value is the one read before the clamp; when a clamp happens, the nested
-            // ValueChanged call overwrites it with the clamped value.
             UInt16 u16Value = (UInt16)slider_XON.Value;
 
-            if (slider_XON.Value < slider_XON0.Value)
-                slider_XON.Value = slider_XON0.Value;
+            if (slider_XON.Value < m_sMotorParamCfg.m_sTargetSpdCurve.byXON0)
+            {
+                slider_XON.Value = m_sMotorParamCfg.m_sTargetSpdCurve.byXON0;
+                u16Value = (UInt16)slider_XON.Value;
+            }
 
             m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON = (byte)u16Value;
             HandleTxtBlkCurveDisplay(textBlock_XON, u16Value, 50, 64, true);
