@@ -326,10 +326,10 @@ namespace TelviLix
             Slider slideX = sender as Slider;
             byte bySdXmax = (byte)(slideX.Value);
 
-            // XMax is kept at or above XON. Setting Value here raises ValueChanged again, and that
-            // nested call is the one that stores the adjusted value.
-            if (bySdXmax < slider_XON.Value)
-                slider_XMax.Value = slider_XON.Value;
+            // XMax is kept at or above the stored XON, as a load fills XMax before XON. Setting Value
+            // here raises ValueChanged again, and that nested call is the one that stores the adjusted value.
+            if (bySdXmax < m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON)
+                slider_XMax.Value = m_sMotorParamCfg.m_sTargetSpdCurve.byX_ON;
 
             // The maximum is set after the clamp, so a value above the new limit gets capped by
             // the slider itself, which raises the handler once more.
