@@ -23,10 +23,9 @@ namespace TelviLix
         }
         public CSVHelper(string fileName, string[] columnHeaders)
         {
-            // OpenOrCreate does not truncate: if the file already exists and is longer than the
-            // header, bytes after the header line remain, so old rows can survive below the new
-            // header.
-            var fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            // Create truncates an existing file, so the new header starts an empty file and no
+            // old rows remain below it.
+            var fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
             StreamWriter sw = new StreamWriter(fs);
             //开始写入
             var strHeader = string.Join(",", columnHeaders);

@@ -597,7 +597,7 @@ namespace TelviLix
                 {
                     // The write path writes the whole buffer. It returns 1 on a null buffer or an
                     // I/O exception and 0 otherwise.
-                    FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate);
+                    FileStream fs = new FileStream(fileName, FileMode.Create);
                     //用BinaryWriter类来实现向二进制文件的写入操作
                     BinaryWriter bw = new BinaryWriter(fs);
                     if (null == pbyDataBuf)
