@@ -73,14 +73,13 @@ namespace TelviLix
             DrawAxis(dc);          
             DrawXAxisTicks(dc);
             DrawYAxisTicks(dc);
-            // The axes are already drawn, so an early return still shows empty axes. This check
-            // sees the maxima left by the previous render (initially 0..100), because they are
-            // recomputed only below.
-            if (m_xMax == m_xMin || m_yMax == m_yMin)
-                return;
             // The minima are never changed from 0, so the plotted range is always 0..max.
             m_xMax = ComputeXMax();
             m_yMax = ComputeYMax();
+            // The axes are already drawn, so an early return still shows empty axes. This check
+            // sees the maxima just computed from the current DataSource.
+            if (m_xMax == m_xMin || m_yMax == m_yMin)
+                return;
             // Scale is 90% of the full render size per data unit, not the padded area. For
             // example, width 500 and xMax 50 give 450 / 50 = 9 px per unit, so X = 20 lands at
             // 180. Points are not shifted by Padding.
@@ -169,7 +168,7 @@ namespace TelviLix
             dc.PushTransform(new ScaleTransform(1, -1));
             FormattedText formattedText = new FormattedText(
             text, System.Globalization.CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Verdana"), m_FontSize, m_textColor);
-            Point point = new Point(position.X - (m_FontSize / 2), position.Y + 2);
+            Point point = new Point(position.X - (m_FontSize / 2), -position.Y + 2);
             dc.DrawText(formattedText, point);
             dc.PushTransform(new ScaleTransform(1, -1));
         }

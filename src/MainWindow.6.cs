@@ -982,7 +982,7 @@ namespace TelviLix
         /// <summary>
         /// Redraws the Hall lead-angle curve in grid_HallLaCurve: the nine points sit at 0, 12.5,
         /// ... 87.5 and 99.9 % of the range, and each code is shown in degrees. The chart is built
-        /// per call, as a DrawPolyLine keeps the Y range of its last render.
+        /// per call, as a DrawPolyLine does not redraw when its points change.
         /// </summary>
         private void HandleLACurveShow()
         {
