@@ -49,6 +49,8 @@ namespace TelviLix
             {
                 // Read-only access with FileShare.ReadWrite, so other handles that already have
                 // the file open for writing do not block the open.
+                if (fs != null)
+                    fs.Close();
                 fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 // HSSFWorkbook reads only the binary .xls format; an .xlsx file throws here and
                 // the method returns null.
@@ -158,7 +160,9 @@ namespace TelviLix
             ISheet sheet = null;
             // Opened before the try, so a failure to open the file reaches the caller instead of
             // returning -1.
-            fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            if (fs != null)
+                fs.Close();
+            fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite);
 
             // Always a new workbook, so sheets already in the file are not kept.
             workbook = new HSSFWorkbook();
@@ -226,6 +230,8 @@ namespace TelviLix
 
             try
             {
+                if (fs != null)
+                    fs.Close();
                 fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 // Existing content is loaded only when appending to a non-empty file; otherwise a
                 // new workbook with just this sheet is written.
@@ -305,6 +311,7 @@ namespace TelviLix
                 {
                     fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 }
+                fs.SetLength(0);
                 workbook.Write(fs);
                 // The result is the next free sheet row, so it counts the header and any rows
                 // already in the sheet.
