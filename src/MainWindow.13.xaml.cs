@@ -124,7 +124,11 @@ namespace TelviLix
                     // kept in step with arrDeviceSN.
                     bRet = DllDebuggerAPI.DLL_GPDwnLibGetUSBPortInfoByIdx(i, ref portMapInfo);
                     if (!bRet)
+                    {
+                        arrDeviceSN.RemoveAt(arrDeviceSN.Count - 1);
+                        m_DevList.RemoveAt(m_DevList.Count - 1);
                         return false;
+                    }
 
                     arrPortMapInfo.Add(portMapInfo);
                     string SN = new string(portMapInfo.tszDevSN);
