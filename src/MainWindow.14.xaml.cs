@@ -196,6 +196,7 @@ namespace TelviLix
                     OutputDebugString("Off time start------");
                     DateTime dtNow = DateTime.Now;
                     dtFinalTime = dtNow.AddSeconds(m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration);
+                    OnOffTimer.Interval = TimeSpan.FromSeconds(m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration);
                     m_bStartFlag = false;
 
                     // The read timer is still enabled only when the motor never reached the target
@@ -213,13 +214,16 @@ namespace TelviLix
                         double dCurSpeed = (float)m_wRunningSpeed / 32767.0f * m_fMotorSpeedBase;
                         dCurSpeed = Math.Round(dCurSpeed, 2);
 
+                        m_OnOffTestRecordS = new ParamStructureDef.S_OnOffTestRecordCfg();
                         m_OnOffTestRecordS.dtBeginTime = dtBeginOnTestTime;
                         m_OnOffTestRecordS.dtEndTime = dtNow;
                         m_OnOffTestRecordS.dCurSpeed = dCurSpeed;
                         m_OnOffTestRecordS.dTimeInterval = Math.Round(tsTmp.TotalSeconds, 2);
+                        m_OnOffTestRecordS.strStatus = "FAIL";
+                        m_OnOffTestRecordS.byPassStatus = 0;
 
-                        // This adds the shared m_OnOffTestRecordS, which holds the fields of the
-                        // last record assigned to it, with its time and speed overwritten here.
+                        // This adds a new FAIL record for the cycle, with its time and speed
+                        // taken at switch-off.
                         m_OnOffTestTotalList.Add(m_OnOffTestRecordS);
                     }
 
@@ -247,9 +251,8 @@ namespace TelviLix
                     byte byTmp2 = m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuty;
                     m_sMotorParamCfg.m_sUserStatusInfoCfg.bySpdCtrl = byTmp2;
 
-                    // The on phase sets the next tick to the start duration; the interval is not
-                    // set back for the off phase here, so the off phase also lasts until the next
-                    // tick at that interval.
+                    // The on phase sets the next tick to the start duration; the off phase sets
+                    // its own interval to the stop duration.
                     OnOffTimer.Interval = TimeSpan.FromSeconds(m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration);
 
                     readTimer.IsEnabled = true;
