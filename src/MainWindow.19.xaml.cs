@@ -877,8 +877,9 @@ namespace TelviLix
             if (strTmp.Length == 0)
                 return false;
 
-            // The mode flag is set before the UI is cleared and refilled. It is cleared only on
-            // the success path below.
+            // The mode flag is set before the UI is cleared and refilled. It is cleared again on
+            // both the success and failure paths below. A missing default file leaves ret at 0,
+            // so the UI is refilled from the configuration already held.
             inOpenMode = true;
             ClearUIContent();
 
@@ -901,6 +902,7 @@ namespace TelviLix
                 return true;
             }
 
+            inOpenMode = false;
             return false;
         }
 

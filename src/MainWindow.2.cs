@@ -562,7 +562,7 @@ namespace TelviLix
 
                 // Any nonzero result is reported as a chip, mode or circuit mismatch. The message
                 // compares the window's current settings with the values read from the file.
-                // inOpenMode is cleared only on the success path.
+                // inOpenMode is cleared once the open ends, whatever its result.
                 nRes = OpenSpecifyConfig(theDialog.FileName);
                 if (nRes != 0)
                 {
@@ -593,6 +593,7 @@ namespace TelviLix
                     inOpenMode = false;
                 }
             }
+            inOpenMode = false;
         }
 
         private void MenuLoadDefaultCfg_Click(object sender, RoutedEventArgs e)
