@@ -207,10 +207,10 @@ namespace TelviLix
             byte byUvloDis = m_sMotorParamCfg.m_eSpecialRegCfg.byUvloDis;
             // The address is shifted left one bit and the low bit carries UvloDis. For example,
             // slave 0x21 with UvloDis 1 gives 0x43.
-            sTmpRegContent.adwRegVal[1] = (byte)((bySlvId << 1) + (byUvloDis & 0x01));//7bit's Address and UvloDis 
-            sTmpRegContent.adwRegAdd[1] = 136;
-            m_byREfuseArr[38] = (byte)sTmpRegContent.adwRegVal[1];
-            // Only index 1 of the arrays is filled, even though byRegisterNum is 1.
+            sTmpRegContent.adwRegVal[0] = (byte)((bySlvId << 1) + (byUvloDis & 0x01));//7bit's Address and UvloDis 
+            sTmpRegContent.adwRegAdd[0] = 136;
+            m_byREfuseArr[38] = (byte)sTmpRegContent.adwRegVal[0];
+            // Only index 0 of the arrays is filled, matching byRegisterNum of 1.
             iRetStatus = DllDebuggerAPI.DLL_GPLB32CmdPassThrough(1, ref sTmpRegContent);
 
             if (0 != iRetStatus) return iRetStatus;
@@ -264,8 +264,8 @@ namespace TelviLix
         }
 
         /// <summary>
-        /// Reads the slave ID and communication flag through a two-register read. Only value slot 0
-        /// is kept, in m_bySlaveId.
+        /// Reads the slave ID and communication flag through a two-register read. Value slot 0 is
+        /// kept in m_bySlaveId and slot 1 in m_byCommunicationStatus.
         /// </summary>
         private int GetCommStatusCmd()
         {
@@ -298,6 +298,7 @@ namespace TelviLix
             }
 
             m_bySlaveId = (byte)REQDataPacket.adwRegVal[0];
+            m_byCommunicationStatus = (byte)REQDataPacket.adwRegVal[1];
             return iRetStatus;
         }
 
@@ -316,8 +317,7 @@ namespace TelviLix
                 return iRetStatus;
             }
 
-            // m_byCommunicationStatus is reset to 0 earlier in this method, so this test passes
-            // whenever the command succeeded.
+            // m_byCommunicationStatus holds the flag read back by GetCommStatusCmd.
             if (0 == m_byCommunicationStatus)
             {
                 byte byPhyAddress = m_bySlaveId;
@@ -589,8 +589,7 @@ namespace TelviLix
             byDataFormat = 19;
             byRWType = 19;
             {
-                // Any exit after SurspendReadThread should call RestoreReadThread; some warning
-                // paths below return without calling it.
+                // Any exit after SurspendReadThread should call RestoreReadThread.
                 iOptTimes = ScanI2CAddrDevID();
                 if (iOptTimes != 0)//Usb communication fail.
                 {
@@ -637,6 +636,7 @@ namespace TelviLix
                 if ((byte)sTmpRegContent.adwRegVal[0] == 0xff || (byte)sTmpRegContent.adwRegVal[0] == 0x55 || (byte)sTmpRegContent.adwRegVal[0] == 0xAA)
                 {
                     MessageBox.Show("Invalid Device.", "Warning!", MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.OK, MessageBoxOptions.ServiceNotification);
+                    RestoreReadThread();
                     return;
                 }
                 // The low three bits of register 134 must all be set or all be clear for the
@@ -670,6 +670,7 @@ namespace TelviLix
                     else
                     {
                         MessageBox.Show("Incompleted Chip Type!", "Error", MessageBoxButton.OK, MessageBoxImage.Stop);
+                        RestoreReadThread();
                         return;
                     }
 
@@ -885,6 +886,11 @@ namespace TelviLix
             for (i = 0; i < 3; i++)
             {
                 iRetStatus = DllDebuggerAPI.DLL_GPLB32DownloaderGetNandID(DevSN, length, ref MotorStatusBufElement, 1);
+                if (0 != iRetStatus)//Usb communication fail.
+                {
+                    MessageBox.Show("usb communication fail.");
+                    return iRetStatus;
+                }
 
                 iRetStatus = GetCommStatus();
                 if (0 != iRetStatus)//Usb communication fail.
