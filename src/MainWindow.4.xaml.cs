@@ -122,10 +122,9 @@ namespace TelviLix
                 tickMarks.Add(tickVal);
             }
 
-            // Range is set on slider_XMax whatever slider is passed in, so the given slider keeps
-            // its own Minimum and Maximum.
-            slider_XMax.Minimum = minVal;
-            slider_XMax.Maximum = maxVal;
+            // Range is set on the slider passed in.
+            slider.Minimum = minVal;
+            slider.Maximum = maxVal;
 
             slider.Ticks = tickMarks; // To actually draw ticks
             slider.Foreground = Brushes.Red; // To actually make them visible
