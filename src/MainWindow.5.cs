@@ -1187,6 +1187,8 @@ namespace TelviLix
             // shifted left by 4 so it is left-aligned in 16 bits. For example, 50 gives about
             // 2048, which becomes 0x8000 and is stored as 0x80 then 0x00.
             txt_SpeedCtrl = (ushort)(DPMSelProduct_Val * txt_CurveSpeedVol);
+            if (txt_SpeedCtrl > 4095)
+                txt_SpeedCtrl = 4095;
             txt_SpeedCtrl = (ushort)(txt_SpeedCtrl << 4);
 
 
