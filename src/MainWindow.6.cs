@@ -103,6 +103,7 @@ namespace TelviLix
 
             if (_bResFunc == false)
             {
+                this.RestoreReadThread();
                 nRetVal = 2;
                 return nRetVal;
             }
@@ -142,6 +143,7 @@ namespace TelviLix
                     nRetVal = this.ScanI2CAddrDevID();
                     if (nRetVal != 0)    //进行pScanI2CAddrDevID出错
                     {
+                        this.RestoreReadThread();
                         System.Windows.MessageBox.Show("usb communication fail.");
                         return nRetVal;
                     }
@@ -150,6 +152,7 @@ namespace TelviLix
                     // 20.
                     if (m_byCommunicationStatus == 1)//表明USB Linked
                     {
+                        this.RestoreReadThread();
                         return nRetVal;
                     }
                 }
@@ -211,6 +214,7 @@ namespace TelviLix
             _bResFunc = DllDebuggerAPI.DLL_GPLB32SetOptType(_bSlaveAddr, _bOptType);
             if (_bResFunc == false)
             {
+                this.RestoreReadThread();
                 nRetVal = 2;
                 return nRetVal;
             }
@@ -218,7 +222,7 @@ namespace TelviLix
             nRetVal = DllDebuggerAPI.DLL_GPLB32CmdPassThrough(0, ref sPreCcfgReg);
 
             // A failure here returns without the final progress or elapsed-time update.
-            if (nRetVal != 0) return nRetVal;
+            if (nRetVal != 0) { this.RestoreReadThread(); return nRetVal; }
             uiRegAddr = 0;
             // Appends the CCFG results after the 35 E-Fuse values. Slots 35..38 of both
             // m_byREfuseArr and sPreReg hold addresses 4, 6, 2, 3 with their low-byte values.
