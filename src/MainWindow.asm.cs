@@ -234,12 +234,12 @@ namespace TelviLix
             {
                 if (byStartControlMode == 1)
                 {
-                    // The 5V scale is chosen if the general selector is at index 0, or if the
-                    // selector for the current sensor and chip combination is at index 0. So a
-                    // general 5V choice wins even when the chip-specific selector says otherwise.
-                    if (this.comboBox_SpdCtrlMD.SelectedIndex == 0 ||
-                        (m_i16SensorMode == 1 && m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 && this.comboBox_SpdCtrlMD1.SelectedIndex == 0) ||
-                        (m_i16SensorMode == (short)SENSORR_MODE.HALL_SENSORR_MODE && (m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 || m_byChipType == (byte)CHIP_TYPE.TYPE_FS3637) && this.comboBox_SpdCtrlMD2.SelectedIndex == 0))        //当PWM采用5V时
+                    // The 5V scale is chosen from the selector for the current sensor and chip
+                    // combination, the same one that picks the unit label, and from the general
+                    // selector otherwise.
+                    if ((m_i16SensorMode == 1 && m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161) ? this.comboBox_SpdCtrlMD1.SelectedIndex == 0 :
+                        (m_i16SensorMode == (short)SENSORR_MODE.HALL_SENSORR_MODE && (m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 || m_byChipType == (byte)CHIP_TYPE.TYPE_FS3637)) ? this.comboBox_SpdCtrlMD2.SelectedIndex == 0 :
+                        this.comboBox_SpdCtrlMD.SelectedIndex == 0)        //当PWM采用5V时
                     {
                         if (ptX >= 50 && ptX <= 299)
                         {
@@ -350,9 +350,9 @@ namespace TelviLix
                 }
                 else if (byStartControlMode == 3)
                 {
-                    if (this.comboBox_SpdCtrlMD.SelectedIndex == 0 ||        //当PWM采用5V时
-                        (m_i16SensorMode == 1 && m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 && this.comboBox_SpdCtrlMD1.SelectedIndex == 0) ||
-                        (m_i16SensorMode == (short)SENSORR_MODE.HALL_SENSORR_MODE && (m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 || m_byChipType == (byte)CHIP_TYPE.TYPE_FS3637) && this.comboBox_SpdCtrlMD2.SelectedIndex == 0))
+                    if ((m_i16SensorMode == 1 && m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161) ? this.comboBox_SpdCtrlMD1.SelectedIndex == 0 :
+                        (m_i16SensorMode == (short)SENSORR_MODE.HALL_SENSORR_MODE && (m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 || m_byChipType == (byte)CHIP_TYPE.TYPE_FS3637)) ? this.comboBox_SpdCtrlMD2.SelectedIndex == 0 :
+                        this.comboBox_SpdCtrlMD.SelectedIndex == 0)        //当PWM采用5V时
                     {
                         if (ptX >= 50 && ptX <= 299)
                         {
@@ -457,9 +457,9 @@ namespace TelviLix
                 }
                 else
                 {
-                    if (this.comboBox_SpdCtrlMD.SelectedIndex == 0 ||        //当PWM采用5V时
-                        (m_i16SensorMode == 1 && m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 && this.comboBox_SpdCtrlMD1.SelectedIndex == 0) ||
-                        (m_i16SensorMode == (short)SENSORR_MODE.HALL_SENSORR_MODE && (m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 || m_byChipType == (byte)CHIP_TYPE.TYPE_FS3637) && this.comboBox_SpdCtrlMD2.SelectedIndex == 0))
+                    if ((m_i16SensorMode == 1 && m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161) ? this.comboBox_SpdCtrlMD1.SelectedIndex == 0 :
+                        (m_i16SensorMode == (short)SENSORR_MODE.HALL_SENSORR_MODE && (m_byChipType == (byte)CHIP_TYPE.TYPE_FT8161 || m_byChipType == (byte)CHIP_TYPE.TYPE_FS3637)) ? this.comboBox_SpdCtrlMD2.SelectedIndex == 0 :
+                        this.comboBox_SpdCtrlMD.SelectedIndex == 0)        //当PWM采用5V时
                     {
                         if (ptX >= 50 && ptX <= 299)
                         {
@@ -882,7 +882,7 @@ namespace TelviLix
                 if (iResult == (int)ERROR_TYPE.INVALID)
                 {
                     if (m_byIsLoadDefault == 1)
-                        this.textBox_MinSpeed.Text = m_sMotorParamCfg.m_sTargetSpdCurve.wMinSpeed.ToString("0.000");
+                        this.textBox_MinSpeed.Text = m_sMotorParamCfg.m_sTargetSpdCurve.wMinSpeed.ToString();
                     else
                         this.textBox_MinSpeed.Text = (string)this.FindResource("Cfg_RunMinSpeed");
                    
