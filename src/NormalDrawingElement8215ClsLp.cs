@@ -276,6 +276,8 @@ namespace TelviLix
         {
             base.OnRender(drawingContext);
 
+            m_points.Clear();
+
             if (this.m_byCtrlMode == 0)
             {
                 DrawVoltageCurve(drawingContext);
