@@ -316,6 +316,10 @@ namespace TelviLix
             comboBox_OvpSel.Items.Add((string)this.FindResource("Cfg_UserEnable0"));//0 disable
             comboBox_OvpSel.Items.Add((string)this.FindResource("Cfg_UserEnable1"));//1 enable
             comboBox_OvpSel.SelectedIndex = 0;
+            comboBox_OutMap.SelectedIndex = 0;
+            comboBox_LRev.SelectedIndex = 0;
+            comboBox_SvpwmDis.SelectedIndex = 0;
+            comboBox_IdleBrakeEn.SelectedIndex = 0;
 
 
 
