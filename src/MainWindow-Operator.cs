@@ -509,7 +509,7 @@ namespace TelviLix
         {
             BackgroundWorker worker = sender as BackgroundWorker;
             // The worker's return value becomes the result of the completed work.
-            e.Result = ComputeFibonacci(worker, e);
+            e.Result = PollDeviceStatus(worker, e);
 
         }
 

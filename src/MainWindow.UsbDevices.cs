@@ -499,7 +499,7 @@ namespace TelviLix
         /// Worker loop that polls the device until it is cancelled or a read fails. It returns 2 if
         /// the operation type cannot be set, 1 on a communication failure, and -1 on cancel.
         /// </summary>
-        private int ComputeFibonacci(object sender, DoWorkEventArgs e)
+        private int PollDeviceStatus(object sender, DoWorkEventArgs e)
         {
             int n = (int)e.Argument;
 
