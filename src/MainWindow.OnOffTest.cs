@@ -372,8 +372,7 @@ namespace TelviLix
             else
                 row["Status"] = "/";
             row["Remark"] = m_strFailRemark;
-            string abc1 = m_byOldFaultVal.ToString() + "_" + m_strFailRemark;
-            OutputDebugString(abc1);
+            OutputDebugString(m_byOldFaultVal.ToString() + "_" + m_strFailRemark);
             dtTmp.Rows.Add(row);
 
             #endregion get vaule

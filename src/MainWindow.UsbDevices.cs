@@ -501,8 +501,6 @@ namespace TelviLix
         /// </summary>
         private int PollDeviceStatus(object sender, DoWorkEventArgs e)
         {
-            int n = (int)e.Argument;
-
             int intRet = 0;
             byte byRet = 0;
 
