@@ -590,7 +590,6 @@ namespace TelviLix
                         checkBox_SimulateComm.IsChecked = true;
                     }
                     CircuitTypeParamDisplay(m_byChipType, m_i16SensorMode, m_byCircuitType);
-                    inOpenMode = false;
                 }
             }
             inOpenMode = false;
