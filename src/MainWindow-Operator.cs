@@ -114,14 +114,14 @@ namespace TelviLix
             SurspendReadThread();
             int i = 0;
             i32OptVal = 0;
-            for (i = 0; i < m_DevList.Count; i++)
+            for (int iDev = 0; iDev < m_DevList.Count; iDev++)
             {
-                string strTmp1 = m_DevList.ElementAt(i).m_strDevSN;
+                string strTmp1 = m_DevList.ElementAt(iDev).m_strDevSN;
                 // A device that ended its last task is put back to ready. Any other state that is
                 // not ready aborts the whole run with 1.
-                if (m_DevList.ElementAt(i).DevWorkState == CDevListItemData.WORKER_STATE.WS_ENDEDTASK)
-                    m_DevList.ElementAt(i).DevWorkState = CDevListItemData.WORKER_STATE.WS_READY;
-                if (m_DevList.ElementAt(i).DevWorkState != CDevListItemData.WORKER_STATE.WS_READY)
+                if (m_DevList.ElementAt(iDev).DevWorkState == CDevListItemData.WORKER_STATE.WS_ENDEDTASK)
+                    m_DevList.ElementAt(iDev).DevWorkState = CDevListItemData.WORKER_STATE.WS_READY;
+                if (m_DevList.ElementAt(iDev).DevWorkState != CDevListItemData.WORKER_STATE.WS_READY)
                     return 1;
                 m_dwOkFailFlag = 0;
                 dtBeginTime = DateTime.Now;
@@ -654,27 +654,37 @@ namespace TelviLix
             #region 饱和值过滤
             byte byTmpValue = 0;
             m_eBtnOptType = E_BtnOptType.eBtn_OPT_ON_OFF_TEST;
-            string str1 = textBox_StartDuty.Text;
-            // Empty or non-numeric text, or a value above 255 (above 65535 for the count), throws
-            // out of this handler before the test starts.
-            byTmpValue = Convert.ToByte(str1, 10);
-            m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuty = byTmpValue;
+            UInt16 wValue = 0;
+            // Empty or non-numeric text, or a value above 255 (above 65535 for the count), is
+            // refused with a message, and the inputs are unlocked again before returning.
+            try
+            {
+                string str1 = textBox_StartDuty.Text;
+                byTmpValue = Convert.ToByte(str1, 10);
+                m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuty = byTmpValue;
 
-            str1 = textBox_StopDuty.Text;
-            byTmpValue = Convert.ToByte(str1, 10);
-            m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuty = byTmpValue;
+                str1 = textBox_StopDuty.Text;
+                byTmpValue = Convert.ToByte(str1, 10);
+                m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuty = byTmpValue;
 
-            str1 = textBox_StartDurationTime.Text;
-            byTmpValue = Convert.ToByte(str1, 10);
-            m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration = byTmpValue;
+                str1 = textBox_StartDurationTime.Text;
+                byTmpValue = Convert.ToByte(str1, 10);
+                m_sMotorParamCfg.m_sOnOffTestCfg.byStartDuration = byTmpValue;
 
-            str1 = textBox_StopDurationTime.Text;
-            byTmpValue = Convert.ToByte(str1, 10);
-            m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration = byTmpValue;
+                str1 = textBox_StopDurationTime.Text;
+                byTmpValue = Convert.ToByte(str1, 10);
+                m_sMotorParamCfg.m_sOnOffTestCfg.byStopDuration = byTmpValue;
 
-            str1 = textBox_TotalOnOffCnt.Text;
-            UInt16 wValue = Convert.ToUInt16(str1, 10);
-            m_sMotorParamCfg.m_sOnOffTestCfg.wTotalSetCnt = wValue;
+                str1 = textBox_TotalOnOffCnt.Text;
+                wValue = Convert.ToUInt16(str1, 10);
+                m_sMotorParamCfg.m_sOnOffTestCfg.wTotalSetCnt = wValue;
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show("invalid value, please input decimal integers: duties and durations 0 to 255, count 0 to 65535.");
+                HandleOnoffDisplay(true);
+                return;
+            }
 
             m_sMotorParamCfg.m_sOnOffTestCfg.wExecutedCnt = 0;
             m_sMotorParamCfg.m_sOnOffTestCfg.wFailCnt = 0;
