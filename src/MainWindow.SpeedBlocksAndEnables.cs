@@ -213,9 +213,9 @@ namespace TelviLix
                     textBox_SpdBlk0.Text = "0";
             }
 
-            // The parsed value is stored and the rpm labels are refreshed on every check, whether
-            // the text was accepted or reset.
-            m_sMotorParamCfg.m_sOtherParamS5Cfg.wSpdBlk0 = tmpValue;
+            // The value the box shows is stored and the rpm labels are refreshed on every check,
+            // whether the text was accepted or reset.
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.wSpdBlk0 = UInt16.Parse(textBox_SpdBlk0.Text);
             ShowSpdBlk0Speed();
         }
 
@@ -293,7 +293,7 @@ namespace TelviLix
                     textBox_SpdBlk1.Text = "0";
             }
 
-            m_sMotorParamCfg.m_sOtherParamS5Cfg.wSpdBlk1 = tmpValue;
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.wSpdBlk1 = UInt16.Parse(textBox_SpdBlk1.Text);
             ShowSpdBlk1Speed();
         }
 
@@ -367,7 +367,7 @@ namespace TelviLix
                     textBox_SpdBlk2.Text = "0";
             }
 
-            m_sMotorParamCfg.m_sOtherParamS5Cfg.wSpdBlk2 = tmpValue;
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.wSpdBlk2 = UInt16.Parse(textBox_SpdBlk2.Text);
             ShowSpdBlk2Speed();
         }
 
@@ -439,9 +439,9 @@ namespace TelviLix
                     textBox_SpdBlkWid.Text = "0";
             }
 
-            // As with the speed blocks, the parsed value is written back even when the text was
-            // reset.
-            m_sMotorParamCfg.m_sOtherParamS5Cfg.wSpdBlkWid = tmpValue;
+            // As with the speed blocks, the value the box shows is written back, also when the
+            // text was reset.
+            m_sMotorParamCfg.m_sOtherParamS5Cfg.wSpdBlkWid = UInt16.Parse(textBox_SpdBlkWid.Text);
             ShowSpdBlkWidSpeed();
         }
 
