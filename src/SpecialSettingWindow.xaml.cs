@@ -542,8 +542,8 @@ namespace TelviLix
 
         /// <summary>
         /// This copies the screen selections into the structure in one pass. byTsdDis is written
-        /// twice, from comboBox_Tsd_Dis and then from comboBox_TsdDis, so the second box decides
-        /// the value.
+        /// twice, from comboBox_Tsd_Dis and then from comboBox_TsdDis; their handlers keep the two
+        /// boxes on the same index, so both give the value last chosen.
         /// </summary>
         int UpdateUIDataToParam()
         {//byIsdDir
@@ -736,11 +736,12 @@ namespace TelviLix
 
         /// <summary>
         /// This box and comboBox_TsdDis both write byTsdDis. Whichever one changed last holds the
-        /// value.
+        /// value, and the other box is set to the same index.
         /// </summary>
         private void comboBox_Tsd_Dis_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             m_sSpecialParamCfg.m_eSpecialRegCfg.byTsdDis = (byte)comboBox_Tsd_Dis.SelectedIndex;
+            comboBox_TsdDis.SelectedIndex = comboBox_Tsd_Dis.SelectedIndex;
         }
 
         private void comboBox_SvpwmDis_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -766,6 +767,7 @@ namespace TelviLix
         private void comboBox_TsdDis_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             m_sSpecialParamCfg.m_eSpecialRegCfg.byTsdDis = (byte)comboBox_TsdDis.SelectedIndex;
+            comboBox_Tsd_Dis.SelectedIndex = comboBox_TsdDis.SelectedIndex;
         }
 
         private void comboBox_IdleBrakeEn_SelectionChanged(object sender, SelectionChangedEventArgs e)
