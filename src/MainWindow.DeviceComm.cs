@@ -803,8 +803,8 @@ namespace TelviLix
         }
 
         /// <summary>
-        /// Zeroes registers 2 and 3, then waits for the reported speed to reach 0. This never
-        /// returns if the speed never drops.
+        /// Zeroes registers 2 and 3, then waits for the reported speed to reach 0. If the speed
+        /// has not dropped after 10 s (500 polls of 20 ms), the wait ends and 1 is returned.
         /// </summary>
         private int StopMotor()
         {
@@ -845,6 +845,7 @@ namespace TelviLix
 
                 // m_wRunningSpeed must be updated elsewhere while this loop polls; reading was
                 // restored just above so the value can change.
+                int iWaitCnt = 0;
                 while (m_wRunningSpeed != 0)
                 {
                     System.Threading.Thread.Sleep(20);
@@ -852,6 +853,11 @@ namespace TelviLix
                     {
                         SurspendReadThread();
                         System.Threading.Thread.Sleep(150);
+                        break;
+                    }
+                    if (++iWaitCnt >= 500)
+                    {
+                        iRetStatus = 1;
                         break;
                     }
                 }
